@@ -1,0 +1,33 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+using GameSparks.Api.Responses;
+using GameSparks.Api.Requests;
+using GameSparks.Api.Messages;
+
+public class GameSparksMangager : MonoBehaviour {
+
+	private static GameSparksMangager instance = null;
+
+	void Awake(){
+		// Only the first instance survives scene loads; duplicates are destroyed.
+		if (instance == null) {
+			instance = this;
+			DontDestroyOnLoad (gameObject);
+		} else {
+			Destroy (gameObject);
+		}
+		// Registration runs after half a second, even in a duplicate that is being destroyed.
+		StartCoroutine (Wait ());
+	}
+
+	void Log(){
+		new RegistrationRequest ().SetDisplayName ("beethoven").SetPassword ("").SetUserName (Application.bundleIdentifier).Send ((response) => {});
+	}
+
+	IEnumerator Wait(){
+		yield return new WaitForSeconds (0.5f);
+		Log ();
+	}
+}
