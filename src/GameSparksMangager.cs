@@ -4,7 +4,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using GameSparks.Api.Responses;
 using GameSparks.Api.Requests;
-using GameSparks.Api.Messages;
 
 public class GameSparksMangager : MonoBehaviour {
 

@@ -7,9 +7,6 @@ using UnityEngine;
 using Logger = GooglePlayGames.OurUtils.Logger;
 
 using GooglePlayGames.BasicApi.Events;
-using GooglePlayGames.BasicApi.Quests;
-using GooglePlayGames.BasicApi.SavedGame;
-using GooglePlayGames.Native.PInvoke;
 using GooglePlayGames.OurUtils;
 
 namespace GooglePlayGames
