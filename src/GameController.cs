@@ -274,9 +274,9 @@ public class GameController : MonoBehaviour
         }
 
         if(currentLevelInt >= lastLevel){
-            lastLevel = currentLevelInt;
-            // Stage 0 is always stored because it means a new level was reached.
-            if(currentStageInt > lastStage || currentStageInt == 0){
+            // Stage 0 is stored only when a new level is reached.
+            if(currentStageInt > lastStage || currentLevelInt > lastLevel){
+                lastLevel = currentLevelInt;
                 lastStage = currentStageInt;
                 PlayerPrefs.SetInt("lastLevel", lastLevel);
                 PlayerPrefs.SetInt("lastStage", lastStage);
