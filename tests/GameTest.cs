@@ -31,6 +31,14 @@ public abstract class GameTest : IDisposable
         return output.ToString().Substring(start);
     }
 
+    // From the level select.
+    protected void EnterStage(int level, int stage)
+    {
+        Run("tap Canvas/Level Select/Levels Layout/" + level, "tap Canvas/Stage Select/Stages Layout/" + stage);
+    }
+
+    protected static float Bar() => Find("Canvas/Gameplay/Time Bar").GetComponent<RectTransform>().sizeDelta.x;
+
     protected static GameObject Find(string path) => Example.Find(path);
 
     protected static string TextAt(string path) => Find(path).GetComponent<Text>().text;

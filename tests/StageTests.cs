@@ -7,11 +7,6 @@ public class StageTests : GameTest
     static Transform Places => Find("Canvas/Gameplay/Parts").transform;
     static Transform Part(int slice) => AudioSlicer.instance.placingParts[slice].transform;
 
-    void EnterStage(int level, int stage)
-    {
-        Run("tap Canvas/Level Select/Levels Layout/" + level, "tap Canvas/Stage Select/Stages Layout/" + stage);
-    }
-
     // From the level select: solves the stage, takes the win window's OK and goes back.
     void Win(int level, int stage)
     {
@@ -34,7 +29,7 @@ public class StageTests : GameTest
         Assert.Equal(3, Enumerable.Range(0, 3).Select(i => Places.GetChild(i).position.x).Distinct().Count());
         Assert.Single(Enumerable.Range(0, 3).Select(i => Places.GetChild(i).position.y).Distinct());
         Assert.Equal(new[] { -1, -1, -1 }, AudioSlicer.ans);
-        Assert.Equal(400, Find("Canvas/Gameplay/Time Bar").GetComponent<RectTransform>().sizeDelta.x, 0);
+        Assert.Equal(400, Bar(), 0);
         Assert.False(Find("Canvas/Gameplay/Win").activeSelf);
         Assert.False(Find("Canvas/Gameplay/Failed").activeSelf);
     }
@@ -109,9 +104,9 @@ public class StageTests : GameTest
         Assert.Equal("4", TextAt("Canvas/Score"));
         Assert.All(AudioSlicer.instance.signs, sign => Assert.Equal("Wrong", sign.sprite.name));
         Assert.False(Find("Canvas/Gameplay/Win").activeSelf);
-        float bar = Find("Canvas/Gameplay/Time Bar").GetComponent<RectTransform>().sizeDelta.x;
+        float bar = Bar();
         Run("wait 1");
-        Assert.True(Find("Canvas/Gameplay/Time Bar").GetComponent<RectTransform>().sizeDelta.x < bar);
+        Assert.True(Bar() < bar);
 
         Run("drag 1 600,400", "drag 2 700,400", "drag 0 0", "drag 1 1");
         string win = Run("drag 2 2", "wait 4.5");

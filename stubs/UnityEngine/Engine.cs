@@ -48,6 +48,8 @@ namespace UnityEngine
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
         internal static int building;
         static int frameCount;
+        static double time;
+        static double realtime;
 
         // A fresh start: the old scene and the stand-ins' state are gone; building begins.
         public static void Reset()
@@ -62,7 +64,7 @@ namespace UnityEngine
             Chartboost.Reset();
             Time.timeScale = 1;
             Time.time = Time.deltaTime = Time.realtimeSinceStartup = 0;
-            frameCount = 0;
+            time = realtime = frameCount = 0;
             building = 1;
         }
 
@@ -93,8 +95,11 @@ namespace UnityEngine
         {
             frameCount++;
             Time.deltaTime = step * Time.timeScale;
-            Time.time += Time.deltaTime;
-            Time.realtimeSinceStartup += step;
+            time += Time.deltaTime;
+            realtime += step;
+            // Whole 1/1024 s ticks, exact in a float: 30 frames make exactly one second.
+            Time.time = (float)(Math.Round(time * 1024) / 1024);
+            Time.realtimeSinceStartup = (float)(Math.Round(realtime * 1024) / 1024);
             foreach (Component component in components.ToArray())
             {
                 if (component is AudioSource source)
