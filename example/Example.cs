@@ -40,6 +40,7 @@ public static class Example
         Engine.Reset();
         Application.loadedLevelName = "Main";
         Application.bundleIdentifier = "com.example.songpuzzle";
+        GoogleAd.pingAddress = "127.0.0.1";
         Build();
         Engine.Load();
         Engine.Frame();

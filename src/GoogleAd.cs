@@ -21,6 +21,11 @@ public class GoogleAd : MonoBehaviour
 
 	private static GameObject instance;
 
+	/// <summary>
+	/// The address WaitForAd pings to tell whether the network answers.
+	/// </summary>
+	public static string pingAddress = "74.125.224.72";
+
 	void Awake()
     {
         // This runs before the duplicate check. A second copy arriving with a reloaded scene is
@@ -81,7 +86,7 @@ public class GoogleAd : MonoBehaviour
     public static IEnumerator WaitForAd()
 	{
 		float startTime = Time.time;
-		Ping GooglePing = new Ping("74.125.224.72");
+		Ping GooglePing = new Ping(pingAddress);
 
 		while(!GooglePing.isDone && Time.time < (startTime + 5f) && !ready)
 		{
@@ -154,6 +159,8 @@ public class GoogleAd : MonoBehaviour
 		interstitial.OnAdLoaded += HandleInterstitialLoaded;
 		interstitial.OnAdFailedToLoad += HandleInterstitialFailedToLoad;
 		interstitial.OnAdClosed += HandleInterstitialClosed;
+		interstitial.OnAdOpening += HandleInterstitialOpened;
+		interstitial.OnAdLeavingApplication += HandleInterstitialLeftApplication;
 		// Load an interstitial ad.
 		interstitial.LoadAd(createAdRequest());
 	}

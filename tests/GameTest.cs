@@ -17,8 +17,12 @@ public abstract class GameTest : IDisposable
     {
         Console.SetOut(output);
         PlayerPrefs.DeleteAll();
+        GoogleAd.bannerView = null;
         Example.Load();
     }
+
+    // All that was printed since the test began.
+    protected string Output => output.ToString();
 
     // Runs the example's commands; returns what was printed meanwhile.
     protected string Run(params string[] lines)
@@ -47,6 +51,6 @@ public abstract class GameTest : IDisposable
 
     public void Dispose()
     {
-        Assert.DoesNotContain("Exception", output.ToString());
+        Assert.DoesNotContain("Exception", Output);
     }
 }
