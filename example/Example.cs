@@ -78,7 +78,7 @@ public static class Example
         }
         catch (Exception e)
         {
-            Console.WriteLine("Error: " + e.Message);
+            Console.WriteLine("Error: " + e.GetType().Name + ": " + e.Message);
         }
         if (!quit)
         {
@@ -89,19 +89,19 @@ public static class Example
     // Names from the root, '/' between; a number picks a child by index.
     public static GameObject Find(string path)
     {
-        Transform found = null;
-        foreach (string name in path.Split('/'))
+        string[] names = path.Split('/');
+        Transform found = Engine.roots.Find(root => root.gameObject.name == names[0]);
+        foreach (string name in names.Skip(1))
         {
-            found = found == null ? Engine.roots.Find(root => root.gameObject.name == name)
-                : int.TryParse(name, out int index) ? found.GetChild(index) : found.Find(name);
+            found = found == null ? null : int.TryParse(name, out int index) ? found.GetChild(index) : found.Find(name);
         }
-        return found.gameObject;
+        return found?.gameObject;
     }
 
     static void Tap(string path)
     {
         GameObject target = Find(path);
-        if (!target.activeInHierarchy || target.GetComponent<Button>() == null)
+        if (target == null || !target.activeInHierarchy || target.GetComponent<Button>() == null)
         {
             Console.WriteLine("Not on screen, no button to tap: " + path);
             return;
