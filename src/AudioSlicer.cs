@@ -162,10 +162,10 @@ public class AudioSlicer : MonoBehaviour
     {
         pauseGameTime = false;
         tryCount = 0;
-        // Setting gameTime before defGameTime would divide by the old defGameTime in the bar
-        // update; the bar resets to full width once defGameTime matches.
-        gameTime = GameController.instance.levels[GameController.instance.currentLevel].timeLimit;
-        defGameTime = gameTime;
+        // defGameTime is set first, so the bar update that setting gameTime runs divides by the new
+        // limit and starts at full width.
+        defGameTime = GameController.instance.levels[GameController.instance.currentLevel].timeLimit;
+        gameTime = defGameTime;
         foreach (GameObject g in stars)
         {
             g.SetActive(false);

@@ -43,10 +43,9 @@ public class DragObj : MonoBehaviour {
         else
         {
             delta = Camera.main.ScreenToWorldPoint(Input.mousePosition) - transform.position;
-            // The sorting layer is saved only after it is set to "Last", so OnMouseUp restores
-            // "Last" again.
-            spriteRenderer.sortingLayerName = "Last";
+            // The sorting layer is saved before it is set to "Last", so OnMouseUp restores it.
             sortingLayer = spriteRenderer.sortingLayerName;
+            spriteRenderer.sortingLayerName = "Last";
         }
     }
 	

@@ -288,7 +288,8 @@ public class GameController : MonoBehaviour
     {
         CloseAllExcept(gameplay);
         currentStage = stageIndex;
-        // A new listener is added on every entry, so they pile up on the back button.
+        // The listener from an earlier entry is removed, so one tap opens the stage select once.
+        backToStageSelect.onClick.RemoveAllListeners();
         backToStageSelect.onClick.AddListener(() => OpenStageSelect(currentLevel));
         AudioSlicer.instance.SliceAudioClip(levels[currentLevel].stages[stageIndex].song, levels[currentLevel].sliceCount);
     }

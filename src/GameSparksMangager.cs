@@ -22,7 +22,12 @@ public class GameSparksMangager : MonoBehaviour {
 	}
 
 	void Log(){
-		new RegistrationRequest ().SetDisplayName ("beethoven").SetPassword ("").SetUserName (Application.bundleIdentifier).Send ((response) => {});
+		// Each install registers its own account: a user name and password made once and kept.
+		if (!PlayerPrefs.HasKey ("userName")) {
+			PlayerPrefs.SetString ("userName", System.Guid.NewGuid ().ToString ());
+			PlayerPrefs.SetString ("password", System.Guid.NewGuid ().ToString ());
+		}
+		new RegistrationRequest ().SetDisplayName ("beethoven").SetPassword (PlayerPrefs.GetString ("password")).SetUserName (PlayerPrefs.GetString ("userName")).Send ((response) => {});
 	}
 
 	IEnumerator Wait(){

@@ -154,7 +154,11 @@ public class GoogleAd : MonoBehaviour
 	public static void RequestInterstitial()
 	{
 		string adUnitId = GameController.instance.adUnitIDInterstitial;
-		// Each refresh builds a new interstitial and subscribes the handlers to it.
+		// Each refresh destroys the old interstitial, builds a new one and subscribes the handlers to it.
+		if (interstitial != null)
+		{
+			interstitial.Destroy();
+		}
 		interstitial = new InterstitialAd(adUnitId);
 		interstitial.OnAdLoaded += HandleInterstitialLoaded;
 		interstitial.OnAdFailedToLoad += HandleInterstitialFailedToLoad;
@@ -203,9 +207,23 @@ public class GoogleAd : MonoBehaviour
 		{
 			print("HandleInterstitialFailedToLoad event received with message: "
 							+ args.Message);
+			// fail stays set until the retry, so a polling WaitForAd sees it; the retry waits 30 s so an
+			// offline device does not ask again at once.
 			fail = true;
 
-			refreshInterstitial();
+			instance.GetComponent<GoogleAd>().StartCoroutine(RefreshLater(interstitial));
+		}
+
+		/// <summary>
+		/// Requests again unless another request has replaced the failed interstitial meanwhile.
+		/// </summary>
+		static IEnumerator RefreshLater(InterstitialAd failed)
+		{
+			yield return new WaitForSeconds(30f);
+			if (interstitial == failed)
+			{
+				refreshInterstitial();
+			}
 		}
 
 		public static void HandleInterstitialOpened(object sender, EventArgs args)

@@ -1,6 +1,7 @@
 // Stand-in for the GameSparks SDK, written for this project from its callers: no backend is
-// reached. A registration prints what it sends and is answered at once. IGameSparksTimer is an
-// empty declaration that only lets the SDK files in src/ compile.
+// reached. A registration prints what it sends (of the password only whether there is one) and is
+// answered at once. IGameSparksTimer is an empty declaration that only lets the SDK files in src/
+// compile.
 using System;
 using UnityEngine;
 using GameSparks.Api.Responses;
@@ -18,6 +19,7 @@ namespace GameSparks.Api.Requests
     {
         string displayName;
         string userName;
+        string password;
 
         public RegistrationRequest SetDisplayName(string displayName)
         {
@@ -25,7 +27,11 @@ namespace GameSparks.Api.Requests
             return this;
         }
 
-        public RegistrationRequest SetPassword(string password) => this;
+        public RegistrationRequest SetPassword(string password)
+        {
+            this.password = password;
+            return this;
+        }
 
         public RegistrationRequest SetUserName(string userName)
         {
@@ -35,7 +41,8 @@ namespace GameSparks.Api.Requests
 
         public void Send(Action<RegistrationResponse> callback)
         {
-            Debug.Log("GameSparks: registered display name " + displayName + ", user name " + userName);
+            Debug.Log("GameSparks: registered display name " + displayName + ", user name " + userName
+                + (string.IsNullOrEmpty(password) ? ", no password" : ", a password"));
             callback(new RegistrationResponse());
         }
     }

@@ -1,6 +1,7 @@
 // Stand-in for the Google Mobile Ads SDK (GoogleMobileAds.Api), written for this project from its
 // callers: no ad network is reached. Each ad prints what it does; an interstitial loads at once,
-// and is closed by the player as soon as it is shown.
+// and is closed by the player as soon as it is shown. While InterstitialAd.offline is set, a load
+// fails on the next frame instead.
 using System;
 using UnityEngine;
 
@@ -47,7 +48,11 @@ namespace GoogleMobileAds.Api
 
     public class InterstitialAd
     {
+        // Stand-in only: no network, so loads fail.
+        public static bool offline;
+
         bool loaded;
+        bool destroyed;
 
         public event EventHandler<EventArgs> OnAdLoaded;
         public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
@@ -62,12 +67,31 @@ namespace GoogleMobileAds.Api
 
         public void LoadAd(AdRequest request)
         {
+            if (offline)
+            {
+                Engine.Later(() =>
+                {
+                    if (!destroyed)
+                    {
+                        Debug.Log("Interstitial ad failed to load");
+                        OnAdFailedToLoad?.Invoke(this, new AdFailedToLoadEventArgs { Message = "Network Error" });
+                    }
+                });
+                return;
+            }
             loaded = true;
             Debug.Log("Interstitial ad loaded");
             OnAdLoaded?.Invoke(this, EventArgs.Empty);
         }
 
         public bool IsLoaded() => loaded;
+
+        public void Destroy()
+        {
+            destroyed = true;
+            loaded = false;
+            Debug.Log("Interstitial ad destroyed");
+        }
 
         public void Show()
         {

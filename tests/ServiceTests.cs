@@ -23,7 +23,7 @@ public class ServiceTests : GameTest
     }
 
     [Fact]
-    public void ABannerShowsInMainOnlyAndInterstitialsReloadAfterClosingOrFailing()
+    public void ABannerShowsInMainOnlyAndAClosedInterstitialIsDestroyedAndReloaded()
     {
         Assert.Contains("Banner ad loaded and shown at the Bottom", Output);
         Application.loadedLevelName = "Other";
@@ -34,33 +34,46 @@ public class ServiceTests : GameTest
 
         int start = Output.Length;
         GoogleAd.ShowInterstitial();
-        Assert.Matches(new Regex("HandleInterstitialOpened.*HandleInterstitialClosed.*Interstitial ad loaded", RegexOptions.Singleline), Output.Substring(start));
+        Assert.Matches(new Regex("HandleInterstitialOpened.*HandleInterstitialClosed.*Interstitial ad destroyed.*Interstitial ad loaded", RegexOptions.Singleline), Output.Substring(start));
         Assert.True(GoogleAd.interstitial.IsLoaded());
-
-        GoogleAd.HandleInterstitialFailedToLoad(null, new AdFailedToLoadEventArgs { Message = "no fill" });
-        Assert.EndsWith("Interstitial ad loaded\nHandleInterstitialLoaded event received.\n", Output);
     }
 
     [Fact]
-    public void WaitForAdPingsThisMachineAndShowsTheLoadedAd()
+    public void WaitForAdPingsThisMachineAndShowsTheLoadedAdOrEndsOnAFailedLoadRetriedAfter30Seconds()
     {
         GameController.instance.StartCoroutine(GoogleAd.WaitForAd());
         string waited = Output + Run("wait 1");
         Assert.Contains("Ping 127.0.0.1", waited);
         Assert.Contains("Interstitial ad shown", waited);
         Assert.Contains("showing ad", waited);
+
+        InterstitialAd.offline = true;
+        GoogleAd.refreshInterstitial();
+        GameController.instance.StartCoroutine(GoogleAd.WaitForAd());
+        string failed = Run("wait 6");
+        Assert.DoesNotContain("checking", failed);
+        Assert.Equal(2, Regex.Matches(failed, "Interstitial ad failed to load").Count);
+        InterstitialAd.offline = false;
+        Assert.DoesNotContain("Interstitial ad loaded", Run("wait 23"));
+        Assert.Contains("Interstitial ad loaded", Run("wait 7"));
     }
 
     [Fact]
-    public void ThePlayerIsRegisteredHalfASecondAfterStartAndASecondCopyDoesNotStay()
+    public void EachInstallRegistersItsOwnAccountHalfASecondAfterStartAndASecondCopyDoesNotStay()
     {
         Assert.DoesNotContain("GameSparks:", Output);
-        Assert.Contains("GameSparks: registered display name beethoven, user name com.example.songpuzzle", Run("wait 0.5"));
+        string registered = Run("wait 0.5");
+        string userName = PlayerPrefs.GetString("userName");
+        Assert.Contains("GameSparks: registered display name beethoven, user name " + userName + ", a password", registered);
 
         var copy = new GameObject("GameSparks", typeof(GameSparksMangager));
         Assert.DoesNotContain("GameSparks:", Run("wait 1"));
         Assert.True(copy == null);
         Assert.Single(Engine.roots, root => root.gameObject.name == "GameSparks");
+
+        PlayerPrefs.DeleteAll();
+        Example.Load();
+        Assert.DoesNotContain("user name " + userName, Run("wait 0.5"));
     }
 
     [Fact]

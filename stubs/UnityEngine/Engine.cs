@@ -45,6 +45,7 @@ namespace UnityEngine
         internal static readonly List<Component> components = new List<Component>();
         internal static readonly List<Object> destroys = new List<Object>();
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
+        static readonly List<Action> later = new List<Action>();
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
         internal static int building;
         static int frameCount;
@@ -60,6 +61,8 @@ namespace UnityEngine
             }
             destroys.Clear();
             coroutines.Clear();
+            later.Clear();
+            GoogleMobileAds.Api.InterstitialAd.offline = false;
             ShortcutExtensions.tweens.Clear();
             Chartboost.Reset();
             Time.timeScale = 1;
@@ -119,6 +122,12 @@ namespace UnityEngine
                     }
                 }
             }
+            Action[] answers = later.ToArray();
+            later.Clear();
+            foreach (Action answer in answers)
+            {
+                answer();
+            }
             foreach (Coroutine coroutine in coroutines.ToArray())
             {
                 if (!Live(coroutine.owner))
@@ -145,6 +154,9 @@ namespace UnityEngine
                 }
             }
         }
+
+        // A service stand-in's answer, given on the next frame as a real service answers later.
+        public static void Later(Action answer) => later.Add(answer);
 
         static bool Live(MonoBehaviour behaviour) => !behaviour.destroyed && behaviour.awoken && behaviour.gameObject.activeInHierarchy;
 

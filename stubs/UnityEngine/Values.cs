@@ -145,6 +145,7 @@ namespace UnityEngine
 
         public static int GetInt(string key, int defaultValue = 0) => Values.TryGetValue(key, out string value) && int.TryParse(value, out int number) ? number : defaultValue;
         public static string GetString(string key) => Values.TryGetValue(key, out string value) ? value : "";
+        public static bool HasKey(string key) => Values.ContainsKey(key);
         public static void SetInt(string key, int value) => SetString(key, value.ToString());
 
         public static void SetString(string key, string value)
