@@ -39,7 +39,6 @@ public static class Example
         quit = false;
         Engine.Reset();
         Application.loadedLevelName = "Main";
-        Application.bundleIdentifier = "com.example.songpuzzle";
         GoogleAd.pingAddress = "127.0.0.1";
         Build();
         Engine.Load();

@@ -87,11 +87,10 @@ namespace UnityEngine
         public static void LogError(object message) => Console.WriteLine("Error: " + message);
     }
 
-    // loadedLevelName and bundleIdentifier are set by the example.
+    // loadedLevelName is set by the example.
     public static class Application
     {
         public static string loadedLevelName = "";
-        public static string bundleIdentifier = "";
 
         public static event Action quitting;
 
