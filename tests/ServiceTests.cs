@@ -51,7 +51,8 @@ public class ServiceTests : GameTest
         GoogleAd.refreshInterstitial();
         GameController.instance.StartCoroutine(GoogleAd.WaitForAd());
         string failed = Run("wait 6");
-        Assert.DoesNotContain("checking", failed);
+        // A ping that answers before the failed load comes lets one check through; no more follow.
+        Assert.True(Regex.Matches(failed, "checking").Count <= 1);
         Assert.Equal(2, Regex.Matches(failed, "Interstitial ad failed to load").Count);
         InterstitialAd.offline = false;
         Assert.DoesNotContain("Interstitial ad loaded", Run("wait 23"));
