@@ -96,10 +96,10 @@ public class GameController : MonoBehaviour
         }
     }
 
-    public static bool UseScore(int x){
-        if (score >= x)
+    public static bool UseScore(int cost){
+        if (score >= cost)
         {
-            score -= x;
+            score -= cost;
             return true;
         }
         else
@@ -145,8 +145,7 @@ public class GameController : MonoBehaviour
         var lastDateString = PlayerPrefs.GetString("lastDate");
         // Nothing is saved on the first run, so no offline time is counted then.
         if(lastDateString != string.Empty){
-            Int64 lastDateInt = Convert.ToInt64 (lastDateString);
-            DateTime lastDate = DateTime.FromBinary(lastDateInt);
+            DateTime lastDate = DateTime.FromBinary(Convert.ToInt64(lastDateString));
             TimeSpan elapsedSpan = DateTime.Now.Subtract(lastDate);
             if(elapsedSpan.TotalSeconds > 0)
                 AudioSlicer.secsPassed += (int)elapsedSpan.TotalSeconds ;
@@ -221,8 +220,8 @@ public class GameController : MonoBehaviour
             // Levels up to and including the last reached are unlocked.
             if (lastLevel >= i)
             {
-                int tempInt = i;
-                obj.onClick.AddListener(() => OpenStageSelect(tempInt));
+                int levelIndex = i;
+                obj.onClick.AddListener(() => OpenStageSelect(levelIndex));
                 buttonText = "Level " + (i + 1).ToString();
             }
             else
@@ -246,15 +245,15 @@ public class GameController : MonoBehaviour
             Button obj = Instantiate(stageButton);
             // Every stage of a level before the last reached is open; in the last reached level,
             // stages up to lastStage are open.
-            bool unLocked = lastLevel > currentLevel || lastStage >= i;
-            obj.GetComponentInChildren<Text>().text = unLocked? (i + 1).ToString(): string.Empty;
+            bool unlocked = lastLevel > currentLevel || lastStage >= i;
+            obj.GetComponentInChildren<Text>().text = unlocked? (i + 1).ToString(): string.Empty;
             obj.transform.SetParent(stagesLayout);
             obj.transform.SetAsLastSibling();
             obj.transform.localScale = Vector3.one;
-            if (unLocked)
+            if (unlocked)
             {
-                int tempInt = i;
-                obj.onClick.AddListener(() => OpenGameplay(tempInt));
+                int stageIndex = i;
+                obj.onClick.AddListener(() => OpenGameplay(stageIndex));
             }
             else
             {
@@ -265,19 +264,19 @@ public class GameController : MonoBehaviour
     }
 
     public void Save(){
-        int currentStageInt = currentStage+1;
-        int currentLevelInt = currentLevel;
+        int reachedStage = currentStage+1;
+        int reachedLevel = currentLevel;
         // After the last stage of a level, progress moves to stage 0 of the next level.
-        if(currentStageInt >= levels[currentLevel].stages.Count){
-            currentStageInt = 0;
-            currentLevelInt++;
+        if(reachedStage >= levels[currentLevel].stages.Count){
+            reachedStage = 0;
+            reachedLevel++;
         }
 
-        if(currentLevelInt >= lastLevel){
+        if(reachedLevel >= lastLevel){
             // Stage 0 is stored only when a new level is reached.
-            if(currentStageInt > lastStage || currentLevelInt > lastLevel){
-                lastLevel = currentLevelInt;
-                lastStage = currentStageInt;
+            if(reachedStage > lastStage || reachedLevel > lastLevel){
+                lastLevel = reachedLevel;
+                lastStage = reachedStage;
                 PlayerPrefs.SetInt("lastLevel", lastLevel);
                 PlayerPrefs.SetInt("lastStage", lastStage);
             }
