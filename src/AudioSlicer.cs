@@ -145,7 +145,7 @@ public class AudioSlicer : MonoBehaviour
         audioSource.clip = clipToSlice;
         // The start sample is the zero-based slice index times the samples per slice; with 44100
         // samples per slice, slice 3 (index 2 after the decrement) starts at sample 88200.
-        audioSource.timeSamples = (sliceLength) * (index);
+        audioSource.timeSamples = sliceLength * index;
         audioSource.Play();
         // Update stops playback once timeSamples passes this value, so only this slice is heard.
         stopTime = audioSource.timeSamples + sliceLength;
@@ -200,21 +200,21 @@ public class AudioSlicer : MonoBehaviour
         for (int i = 0; i < sliceCount; i++)
         {
             print("screen width: " + Screen.width);
-            GameObject sliceObj = (GameObject)Instantiate(slicePref, Vector3.zero, Quaternion.Euler(0, 0, UnityEngine.Random.Range(-30f, 30f))) as GameObject;
+            GameObject sliceObj = Instantiate(slicePref, Vector3.zero, Quaternion.Euler(0, 0, UnityEngine.Random.Range(-30f, 30f)));
             sliceObj.transform.SetParent(canvas.transform);
             Button playButton = sliceObj.transform.Find("Play").GetComponent<Button>();
 
             sliceObj.transform.position = new Vector2(Screen.width / 2 + UnityEngine.Random.Range(-Screen.width / 3, Screen.width / 3), Screen.height / 2 + UnityEngine.Random.Range(-Screen.height / 5, Screen.height / 5));
 
-            PlacingPart pp = sliceObj.GetComponent<PlacingPart>();
-            pp.sliceID = i;
-            pp.image.sprite = GameController.instance.songPartSprites[UnityEngine.Random.Range(0, GameController.instance.songPartSprites.Count)];
-            placingParts.Add(pp);
+            PlacingPart placingPart = sliceObj.GetComponent<PlacingPart>();
+            placingPart.sliceID = i;
+            placingPart.image.sprite = GameController.instance.songPartSprites[UnityEngine.Random.Range(0, GameController.instance.songPartSprites.Count)];
+            placingParts.Add(placingPart);
             // A copy per iteration, so each listener holds its own slice number rather than the
             // shared loop variable.
-            int tempInt = i + 1;
+            int sliceNumber = i + 1;
 
-            playButton.onClick.AddListener(() => { PlaySlice(tempInt); });
+            playButton.onClick.AddListener(() => { PlaySlice(sliceNumber); });
             // Previewing a slice cancels a running answer check and resumes the timer.
             playButton.onClick.AddListener(() => { AudioSlicer.instance.StartCheck(false); });
         }
@@ -255,8 +255,8 @@ public class AudioSlicer : MonoBehaviour
     {
         bool wantPlay=true;
         // The check only runs once every place holds a part; an entry of -1 marks an empty place.
-        foreach(int temp in ans){
-            if(temp==-1)
+        foreach(int placedPart in ans){
+            if(placedPart==-1)
                 wantPlay=false;
         }
         bool win = true;
