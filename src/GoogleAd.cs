@@ -51,8 +51,7 @@ public class GoogleAd : MonoBehaviour
     /// </summary>
     void OnLevelWasLoaded()
     {
-        string levelName = Application.loadedLevelName;
-        if (levelName == "Main")
+        if (Application.loadedLevelName == "Main")
         {
             RequestBanner(AdPosition.Bottom);
             Debug.Log("showing banner");
@@ -86,17 +85,17 @@ public class GoogleAd : MonoBehaviour
     public static IEnumerator WaitForAd()
 	{
 		float startTime = Time.time;
-		Ping GooglePing = new Ping(pingAddress);
+		Ping ping = new Ping(pingAddress);
 
-		while(!GooglePing.isDone && Time.time < (startTime + 5f) && !ready)
+		while(!ping.isDone && Time.time < (startTime + 5f) && !ready)
 		{
 			yield return null;
 		}
 
-		Debug.Log("ping: " + GooglePing.time);
+		Debug.Log("ping: " + ping.time);
 
 		// A time of -1 means no reply, so the ad wait is skipped.
-		if(GooglePing.time != -1)
+		if(ping.time != -1)
 		{
 			while(!ready && !fail && Time.time < (startTime + 15f))
 			{
