@@ -21,7 +21,7 @@ public class GameSparksMangager : MonoBehaviour {
 		StartCoroutine (Wait ());
 	}
 
-	void Log(){
+	void Register(){
 		// Each install registers its own account: a user name and password made once and kept.
 		if (!PlayerPrefs.HasKey ("userName")) {
 			PlayerPrefs.SetString ("userName", System.Guid.NewGuid ().ToString ());
@@ -32,6 +32,6 @@ public class GameSparksMangager : MonoBehaviour {
 
 	IEnumerator Wait(){
 		yield return new WaitForSeconds (0.5f);
-		Log ();
+		Register ();
 	}
 }
