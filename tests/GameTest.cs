@@ -41,7 +41,7 @@ public abstract class GameTest : IDisposable
         Run("tap Canvas/Level Select/Levels Layout/" + level, "tap Canvas/Stage Select/Stages Layout/" + stage);
     }
 
-    protected static float Bar() => Find("Canvas/Gameplay/Time Bar").GetComponent<RectTransform>().sizeDelta.x;
+    protected static float TimeBarWidth() => Find("Canvas/Gameplay/Time Bar").GetComponent<RectTransform>().sizeDelta.x;
 
     protected static GameObject Find(string path) => Example.Find(path);
 

@@ -29,7 +29,7 @@ public class StageTests : GameTest
         Assert.Equal(3, Enumerable.Range(0, 3).Select(i => Places.GetChild(i).position.x).Distinct().Count());
         Assert.Single(Enumerable.Range(0, 3).Select(i => Places.GetChild(i).position.y).Distinct());
         Assert.Equal(new[] { -1, -1, -1 }, AudioSlicer.ans);
-        Assert.Equal(400, Bar(), 0);
+        Assert.Equal(400, TimeBarWidth(), 0);
         Assert.False(Find("Canvas/Gameplay/Win").activeSelf);
         Assert.False(Find("Canvas/Gameplay/Failed").activeSelf);
     }
@@ -104,9 +104,9 @@ public class StageTests : GameTest
         Assert.Equal("4", TextAt("Canvas/Score"));
         Assert.All(AudioSlicer.instance.signs, sign => Assert.Equal("Wrong", sign.sprite.name));
         Assert.False(Find("Canvas/Gameplay/Win").activeSelf);
-        float bar = Bar();
+        float bar = TimeBarWidth();
         Run("wait 1");
-        Assert.True(Bar() < bar);
+        Assert.True(TimeBarWidth() < bar);
 
         Run("drag 1 600,400", "drag 2 700,400", "drag 0 0", "drag 1 1");
         string win = Run("drag 2 2", "wait 4.5");

@@ -19,12 +19,12 @@ public class TimeTests : GameTest
         EnterStage(0, 0);
         string timeout = Run("wait 61");
         Assert.True(Shown("Canvas/Gameplay/Failed"));
-        Assert.Equal(0, Bar());
+        Assert.Equal(0, TimeBarWidth());
         Assert.Single(Regex.Matches(timeout, "Interstitial ad shown"));
 
         Run("tap Canvas/Gameplay/Failed/Retry");
         Assert.False(Shown("Canvas/Gameplay/Failed"));
-        Assert.InRange(Bar(), 399, 400);
+        Assert.InRange(TimeBarWidth(), 399, 400);
         Run("wait 61", "tap Canvas/Gameplay/Failed/Retry");
         Assert.Equal(5, Lives());
         Run("wait 61", "tap Canvas/Gameplay/Failed/Retry", "wait 61");
@@ -94,14 +94,14 @@ public class TimeTests : GameTest
         EnterStage(0, 0);
         Run("tap Canvas/Gameplay/Hint");
         Assert.True(Shown("Canvas/Watch Video"));
-        float bar = Bar();
+        float bar = TimeBarWidth();
         Run("wait 2");
-        Assert.Equal(bar, Bar());
+        Assert.Equal(bar, TimeBarWidth());
 
         Run("tap Canvas/Watch Video/No", "wait 1");
         Assert.Equal("3", TextAt("Canvas/Score"));
         Assert.False(Shown("Canvas/Watch Video"));
-        Assert.True(Bar() < bar);
+        Assert.True(TimeBarWidth() < bar);
 
         Run("tap Canvas/Gameplay/Hint", "tap Canvas/Watch Video/Yes");
         Assert.Equal("13", TextAt("Canvas/Score"));
